@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class ShowDescCtr : MonoBehaviour
+{
+    public UILabel descLabel;
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    public static ShowDescCtr Show(Transform anchor, int addDepth, string content,Vector3 pos)
+    {
+        GameObject clone = GameObject.Instantiate(Resources.Load("ScenePrefabs/Common/ShowDesc")) as GameObject;
+
+        Transform toFind = clone.transform;
+        toFind.parent = anchor;
+        // Setting parent keeps world scale, so reset it to fit the anchor.
+        toFind.localScale = Vector3.one;
+        toFind.localPosition = pos;
+        Common.AddDepthOfChilds(clone, addDepth);
+
+        ShowDescCtr scc = clone.GetComponent<ShowDescCtr>();
+        scc.Init(content);
+        return scc;
+    }
+
+    private void Init(string content)
+    {
+        descLabel.text =content;
+    }
+
+    /// <summary>
+    /// Reuses a panel hidden by OnClose instead of instantiating another.
+    /// </summary>
+    public void Refresh(string content)
+    {
+        Init(content);
+        gameObject.SetActive(true);
+    }
+
+    private void OnClose()
+    {
+        // Only hides, so Refresh can show this instance again.
+        gameObject.SetActive(false);
+    }
+}
