@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using DashFire;
 using UnityEngine;
 using ZENDADOR.GameLogic;
+using Scenes = UI_Config.Scenes;
 /// <summary>
 /// Equip screen for one card: left column holds the card's equip slots, right grid lists owned
 /// equips filtered by use status in other line-ups.

@@ -416,7 +416,7 @@ public class EquipFenjieCtrl : MonoBehaviour {
 
 		changeResource(equip , false);
 
-		go.SetActive(false);
+		refreshTopUI();
 
 		topGrid.repositionNow = true;
 		bottomGrid.repositionNow = true;
