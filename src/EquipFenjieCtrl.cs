@@ -595,13 +595,13 @@ public class EquipFenjieCtrl : MonoBehaviour {
 
 
 	/// <summary>
-	/// Subtracts this item's yield from each matching total, using the first match only. Totals
+	/// Subtracts this item's yield, merged as the totals are, from each matching total. Totals
 	/// that reach exactly 0 are dropped, while negative totals remain.
 	/// </summary>
 	void deleteResoureForOne(EquipModel equip){
 
 
-		List<AwardData> meltAwards = getMeltResource(equip);
+		List<AwardData> meltAwards = mergerSameAward(getMeltResource(equip));
 
 		for(int i = 0 ; i < _awardResources.Count ; i ++){
 			for(int j = 0 ; j < meltAwards.Count ; j ++){
