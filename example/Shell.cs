@@ -171,6 +171,8 @@ public class Shell
         }
         if (scene == UI_Config.Scenes.KuaFuCardGroupEdit)
         {
+            // As the KuaFu buttons do: the line-ups are loaded before the editor opens.
+            KuaFuCardSystem.inst.RequestKuaFuCards(null, null);
             _editor = new GameObject(args[0]);
             _editor.AddComponent<KuaFucardGroupEditCtrl>().curGroupNum = int.Parse(args[1]);
         }
@@ -222,6 +224,11 @@ public class Shell
         if (texture != null && texture.mainTexture != null)
         {
             text.Append(" [").Append(texture.mainTexture.name).Append(']');
+        }
+        UICheckbox checkbox = tr.GetComponent<UICheckbox>();
+        if (checkbox != null && checkbox.isChecked)
+        {
+            text.Append(" (checked)");
         }
         text.AppendLine();
         foreach (Transform child in tr)

@@ -126,7 +126,10 @@ namespace UnityEngine
                 else
                 {
                     Component c = child.AddComponent(type);
-                    Fill(c);
+                    if (type.Assembly != typeof(Prefab).Assembly)
+                    {
+                        Fill(c);
+                    }
                     field.SetValue(owner, c);
                 }
             }
