@@ -18,8 +18,19 @@ public abstract class GameTest : System.IDisposable
 
     protected void Start(string stateFile = "state.json")
     {
+        StartOn(Path.Combine(Example, stateFile));
+    }
+
+    /// <summary>
+    /// A new start: the scene and the game's statics as a new process has them.
+    /// </summary>
+    void StartOn(string stateFile)
+    {
         Host.Reset();
-        shell = new Shell(Path.Combine(Example, stateFile));
+        ZENDADOR.GameLogic.SceneManager.GetInstance().CurSceneCmd = UI_Config.Scenes.None;
+        KuaFuCardSystem.inst.dicKuaFuGroups.Clear();
+        KuaFu_ShouYeCtrl.IsNeedShowJingPaiFrame = false;
+        shell = new Shell(stateFile);
     }
 
     /// <summary>
@@ -31,8 +42,7 @@ public abstract class GameTest : System.IDisposable
         state[requestName] = JsonNode.Parse(answer);
         string file = Path.GetTempFileName();
         File.WriteAllText(file, state.ToJsonString());
-        Host.Reset();
-        shell = new Shell(file);
+        StartOn(file);
     }
 
     protected void Run(params string[] commands)
