@@ -36,13 +36,14 @@ public abstract class GameTest : System.IDisposable
     /// <summary>
     /// The example's state with the answers to some requests replaced.
     /// </summary>
-    protected void StartWith(string requestName, string answer)
+    protected string StartWith(string requestName, string answer)
     {
         JsonNode state = JsonNode.Parse(File.ReadAllText(Path.Combine(Example, "state.json")));
         state[requestName] = JsonNode.Parse(answer);
         string file = Path.GetTempFileName();
         File.WriteAllText(file, state.ToJsonString());
         StartOn(file);
+        return file;
     }
 
     protected void Run(params string[] commands)

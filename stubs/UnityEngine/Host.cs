@@ -40,21 +40,33 @@ namespace UnityEngine
             for (int i = 0; i < count; i++)
             {
                 Time.time += FrameTime;
-                List<MonoBehaviour> live = roots.ToList().SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>(false)).ToList();
-                foreach (MonoBehaviour mb in live.Where(m => m.enabled && m.gameObject.activeInHierarchy))
+                // Objects made by a Start are started in the same frame.
+                List<MonoBehaviour> unstarted;
+                while ((unstarted = Live().Where(m => !m.started).ToList()).Count > 0)
                 {
-                    if (!mb.started)
+                    foreach (MonoBehaviour mb in unstarted)
                     {
                         mb.started = true;
                         mb.Send("Start");
                     }
-                    mb.Send("Update");
+                }
+                foreach (MonoBehaviour mb in Live().Where(m => m.started))
+                {
+                    if (mb.enabled && mb.gameObject.activeInHierarchy)
+                    {
+                        mb.Send("Update");
+                    }
                 }
                 foreach (var c in _coroutines.ToList().Where(c => _resumeAt.ContainsKey(c.Value) && _resumeAt[c.Value] <= Time.time))
                 {
                     Step(c.Key, c.Value);
                 }
             }
+        }
+
+        private static List<MonoBehaviour> Live()
+        {
+            return roots.ToList().SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>(false)).Where(m => m.enabled).ToList();
         }
 
         /// <summary>Runs frames until that many seconds have passed.</summary>
