@@ -9,6 +9,7 @@ public class CardEquipItemCtrl : MonoBehaviour
     public UILabel usedLabel;
 
     private CardGroupModel _group;
+    private int _addDepth;
     private EquipItemCtrl _equipItem;
 
     public static CardEquipItemCtrl Show(CardEquipCtrl parentCtrl, Transform grid, EquipModel equip, CardGroupModel group, CardModel card, int addDepth, int index)
@@ -21,7 +22,7 @@ public class CardEquipItemCtrl : MonoBehaviour
         Common.AddDepthOfChilds(go, addDepth);
         CardEquipItemCtrl ctrl = go.GetComponent<CardEquipItemCtrl>();
         ctrl._group = group;
-        ctrl._equipItem = EquipItemCtrl.Show(equip, ctrl.equipAnchor, Vector3.zero, 1f, addDepth, true, false);
+        ctrl._addDepth = addDepth;
         ctrl.RefreshUi(equip, index);
         return ctrl;
     }
@@ -36,7 +37,14 @@ public class CardEquipItemCtrl : MonoBehaviour
         {
             gameObject.name = "item" + index.ToString("0000");
         }
-        _equipItem.RefreshDataAndUI(equip, true, false);
+        if (_equipItem == null)
+        {
+            _equipItem = EquipItemCtrl.Show(equip, equipAnchor, Vector3.zero, 1f, _addDepth, true, false);
+        }
+        else
+        {
+            _equipItem.RefreshDataAndUI(equip, true, false);
+        }
         bool isUsed = _group != null && _group.GetEquipModelList().Exists(e => e.peid == equip.peid);
         usedLabel.text = isUsed ? Strings._(Strings.EquipUsed) : string.Empty;
     }

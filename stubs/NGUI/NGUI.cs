@@ -93,17 +93,12 @@ public class TweenPosition : MonoBehaviour
     void Update()
     {
         _elapsed += Time.deltaTime;
-        float f = _duration > 0f ? Mathf01(_elapsed / _duration) : 1f;
+        float f = _duration > 0f ? System.Math.Min(1f, _elapsed / _duration) : 1f;
         transform.localPosition = new Vector3(_from.x + (_to.x - _from.x) * f, _from.y + (_to.y - _from.y) * f, _from.z + (_to.z - _from.z) * f);
         if (f >= 1f)
         {
             enabled = false;
         }
-    }
-
-    private static float Mathf01(float f)
-    {
-        return f < 0f ? 0f : (f > 1f ? 1f : f);
     }
 }
 
