@@ -13,8 +13,14 @@ namespace UnityEngine
         public const float FrameTime = 0.1f;
 
         internal static readonly List<GameObject> roots = new List<GameObject>();
-        private static readonly List<KeyValuePair<MonoBehaviour, IEnumerator>> _coroutines = new List<KeyValuePair<MonoBehaviour, IEnumerator>>();
-        private static readonly Dictionary<IEnumerator, float> _resumeAt = new Dictionary<IEnumerator, float>();
+        private static readonly List<Waiting> _coroutines = new List<Waiting>();
+
+        private class Waiting
+        {
+            internal MonoBehaviour owner;
+            internal IEnumerator routine;
+            internal float resumeAt;
+        }
 
         public static IReadOnlyList<GameObject> Roots
         {
@@ -24,15 +30,14 @@ namespace UnityEngine
         /// <summary>Runs the routine up to its next yield and keeps it waiting, until it ends or its object is destroyed.</summary>
         internal static void Step(MonoBehaviour owner, IEnumerator routine)
         {
-            _coroutines.RemoveAll(c => c.Value == routine);
+            _coroutines.RemoveAll(c => c.routine == routine);
             if (owner.gameObject.destroyed || !routine.MoveNext())
             {
-                _resumeAt.Remove(routine);
                 return;
             }
             WaitForSeconds wait = routine.Current as WaitForSeconds;
-            _resumeAt[routine] = Time.time + (wait != null ? wait.seconds : FrameTime) - 0.0001f;
-            _coroutines.Add(new KeyValuePair<MonoBehaviour, IEnumerator>(owner, routine));
+            float resumeAt = Time.time + (wait != null ? wait.seconds : FrameTime) - 0.0001f;
+            _coroutines.Add(new Waiting { owner = owner, routine = routine, resumeAt = resumeAt });
         }
 
         public static void RunFrames(int count)
@@ -57,9 +62,9 @@ namespace UnityEngine
                         mb.Send("Update");
                     }
                 }
-                foreach (var c in _coroutines.ToList().Where(c => _resumeAt.ContainsKey(c.Value) && _resumeAt[c.Value] <= Time.time))
+                foreach (Waiting c in _coroutines.ToList().Where(c => c.resumeAt <= Time.time && _coroutines.Contains(c)))
                 {
-                    Step(c.Key, c.Value);
+                    Step(c.owner, c.routine);
                 }
             }
         }
@@ -83,7 +88,6 @@ namespace UnityEngine
                 Object.Destroy(go);
             }
             _coroutines.Clear();
-            _resumeAt.Clear();
         }
     }
 }
