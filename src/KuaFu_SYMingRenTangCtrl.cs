@@ -74,7 +74,7 @@ public class KuaFu_SYMingRenTangCtrl : MonoBehaviour
 		Dictionary<string,object> info = rst ["common"] as Dictionary<string,object>;
 		Dictionary<string,object> mrtanglInfo = rst ["mingrentang"] as Dictionary<string,object>;
 		string title = mrtanglInfo ["title"].ToString ();
-		string desc = mrtanglInfo ["desc"].ToString ();
+		string desc = mrtanglInfo ["desc"] as string;
 		string playerName = mrtanglInfo ["playerName"].ToString();
 		string faceId = mrtanglInfo["faceId"].ToString();
 		

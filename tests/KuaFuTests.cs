@@ -79,6 +79,15 @@ public class KuaFuTests : GameTest
         Assert.Equal("青锋客", Text("nickName"));
     }
 
+    [Fact]
+    public void AChampionWithANullDescriptionGetsTheDefaultTextAndTheCountdown()
+    {
+        StartWith("RequestKuaFuShouYe", "{\"stage\": \"MingRenTang\", \"common\": {\"remainTime\": 20, \"remainExpireTime\": 5}, \"mingrentang\": {\"title\": \"第3季冠军\", \"desc\": null, \"playerName\": \"青锋客\", \"faceId\": 7}}");
+        Run("open kuafu");
+        Assert.Equal("冠军没有留下任何话语。", Text("descLabel"));
+        Assert.Equal("00:00:05", Text("endTimeTipLabel"));
+    }
+
     [Theory]
     [InlineData("TiaoZheng", "OnClickCheckGroup", UI_Config.Scenes.KuaFuCardGroupEdit)]
     [InlineData("WaitingFight_Player", "OnClickTiaoZheng", UI_Config.Scenes.KuaFuCardGroupEdit)]
