@@ -184,6 +184,8 @@ public class CardEquipCtrl:MonoBehaviour
         {
             _existItmDic = new Dictionary<int, CardEquipItemCtrl>();
         }
+        // Rebuilt from this list, so no peid keeps pointing at a control reused for another equip.
+        _existItmDic.Clear();
 
         Transform rightGridTransForm = rightItemAnchor.transform;
         for (int i = 0; i < _currChooseList.Count; i++)
@@ -192,8 +194,6 @@ public class CardEquipCtrl:MonoBehaviour
             if (_existItem.Count > i)
             {
                 _existItem[i].RefreshUi(equipTemp, i + 1);
-                // The peid map is overwritten on reuse; entries for equips no longer listed stay
-                // pointing at controls now showing something else or hidden.
                 _existItmDic[equipTemp.peid] = _existItem[i];
             }
             else
@@ -330,11 +330,7 @@ public class CardEquipCtrl:MonoBehaviour
             {
                 _existItmDic[beDevelopequip.peid].RefreshUi(beDevelopequip,-1);
             }
-            if (usedMaterialEquips == null)
-            {
-                return;
-            }
-            for (int i = 0; i < usedMaterialEquips.Count;i++ )
+            for (int i = 0; usedMaterialEquips != null && i < usedMaterialEquips.Count;i++ )
             {
                 EquipModel model = usedMaterialEquips[i];
                 if (model!=null&&_existItmDic.ContainsKey(model.peid))

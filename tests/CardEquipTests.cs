@@ -88,4 +88,13 @@ public class CardEquipTests : GameTest
         Assert.DoesNotContain("equip5", RightGrid());
         Assert.Equal(11, RightGrid().Count);
     }
+
+    [Fact]
+    public void ADevelopedEquipThatTheFilterLeftOutChangesNoOtherItem()
+    {
+        Start();
+        Run("open cardequip 1 101", "click btnItem0004", "click chooseItem2");
+        EquipInfoCtrl.onNeedReload(EquipSystem.GetInstance().GetOwnEquipByPeid(1), new List<EquipModel> { EquipSystem.GetInstance().GetOwnEquipByPeid(2) });
+        Assert.Equal(new[] { "equip4", "equip5", "equip6", "equip7", "equip8", "equip9", "equip10", "equip11", "equip12" }, RightGrid());
+    }
 }
