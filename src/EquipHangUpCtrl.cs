@@ -79,10 +79,10 @@ public class EquipHangUpCtrl : MonoBehaviour {
 					Transform grid = this.titleGrid.transform;
 					for(int i=0;i<titleData.Count;i++){
 						EquipHangUpTitleItemCtrl titleItemCtrl = EquipHangUpTitleItemCtrl.Show(titleData[i], grid, 200, (int clickedId)=>{
-							// Clears the previous task's details before asking for the new one, so
-							// only one detail view sits under contentAnchor.
-							Common.ClearAllOldContents(this.contentAnchor);
 							DataHelper.GetInstance().RequestCommon(CommonReqType.RequestEquipHangUpTaskInfo, false, clickedId + string.Empty, delegate(ushort m, ushort n, Dictionary<string, object> taskInfo) {
+								// Clears the previous task's details when the new ones arrive, so only
+								// one detail view sits under contentAnchor.
+								Common.ClearAllOldContents(this.contentAnchor);
 								EquipHangUpDescCtrl.Show(taskInfo, clickedId, this.contentAnchor, 200);
 							});
 						});
