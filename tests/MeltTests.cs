@@ -20,6 +20,19 @@ public class MeltTests : GameTest
     }
 
     [Fact]
+    public void TakingTheMiddleEquipBackThenMeltingHidesEveryMeltedEquipAndANewChoiceShows()
+    {
+        Start();
+        Run("open fenjie", "click item0000", "click item0000", "click item0000");
+        Assert.Equal(new[] { "equip9", "equip8", "equip7" }, Children("topGrid"));
+        Run("click equip8", "send OnClickRonglian", "send OnClickOk", "send OnClickOk");
+        Assert.Empty(Children("topGrid"));
+        Assert.Equal("已选择:0", Text("chooseNum"));
+        Run("click item0000");
+        Assert.Equal(new[] { "equip8" }, Children("topGrid"));
+    }
+
+    [Fact]
     public void TheYieldSumsTheTableAndTheEquipsOwnMeltValuesAndTakingOneBackTakesAllOfItsYieldOff()
     {
         Start();
