@@ -21,7 +21,7 @@ public class CardEquipCtrl:MonoBehaviour
     public UIDraggablePanel dragPanelRight;
     public UIDraggablePanel dragPanelLeft;
 
-    private int _maxUseCountForAOnecard;
+    private int _maxUseCountForOneCard;
     private CardModel _currCardModel;
     /// <summary>
     /// Line-up whose equips are shown and passed on to the filter and item controls; may be null,
@@ -36,7 +36,7 @@ public class CardEquipCtrl:MonoBehaviour
 
     private List<EquipModel> _currChooseList = null;
     private List<CardEquipItemCtrl> _existItem = null;
-    private Dictionary<int, CardEquipItemCtrl> _existItmDic = null;
+    private Dictionary<int, CardEquipItemCtrl> _existItemDic = null;
     /// <summary>
     /// Keyed by slot index plus one, so slot 0 is stored under key 1.
     /// </summary>
@@ -53,7 +53,7 @@ public class CardEquipCtrl:MonoBehaviour
         title.text = Strings._(Strings.EquipStore);
         changeEquipTip.text = Strings._(Strings.ChangeEquipTip);
         changeEquipTip.gameObject.SetActive(false);
-        _maxUseCountForAOnecard = DataDef.kMaxEquipCount;
+        _maxUseCountForOneCard = DataDef.kMaxEquipCount;
     }
 
     void OnEnable()
@@ -61,13 +61,13 @@ public class CardEquipCtrl:MonoBehaviour
         // Subscribed in OnEnable and removed in OnDisable so a hidden or destroyed screen never
         // receives filter or upgrade callbacks.
         EquipFilterCtrl.onFilterResult += this.OnFilterResult;
-        EquipFilterCtrl.onBeforFilterResult += this.BeforeEquipFilter;
+        EquipFilterCtrl.onBeforeFilterResult += this.BeforeEquipFilter;
         EquipInfoCtrl.onNeedReload += this.RefreshUIAfterDevelopEquip;
     }
     void OnDisable()
     {
         EquipFilterCtrl.onFilterResult -= this.OnFilterResult;
-        EquipFilterCtrl.onBeforFilterResult -= this.BeforeEquipFilter;
+        EquipFilterCtrl.onBeforeFilterResult -= this.BeforeEquipFilter;
         EquipInfoCtrl.onNeedReload -= this.RefreshUIAfterDevelopEquip;
     }
 
@@ -128,7 +128,7 @@ public class CardEquipCtrl:MonoBehaviour
         _groupType = groupType;
         _addDepth = addDepth;
         initBtnFilter();
-        showEuipforCurCm();
+        showEquipForCurCm();
     }
     void initBtnFilter()
     {
@@ -154,7 +154,7 @@ public class CardEquipCtrl:MonoBehaviour
     }
     public Dictionary<int,CardEquipItemCtrl> GetExistItemDic
     {
-        get { return _existItmDic; }
+        get { return _existItemDic; }
     }
     /// <summary>
     /// Reuses item controls by position: a list of 3 after a list of 5 refreshes items 0 to 2 and
@@ -180,12 +180,12 @@ public class CardEquipCtrl:MonoBehaviour
         {
             _existItem = new List<CardEquipItemCtrl>();
         }
-        if (_existItmDic == null)
+        if (_existItemDic == null)
         {
-            _existItmDic = new Dictionary<int, CardEquipItemCtrl>();
+            _existItemDic = new Dictionary<int, CardEquipItemCtrl>();
         }
         // Rebuilt from this list, so no peid keeps pointing at a control reused for another equip.
-        _existItmDic.Clear();
+        _existItemDic.Clear();
 
         Transform rightGridTransForm = rightItemAnchor.transform;
         for (int i = 0; i < _currChooseList.Count; i++)
@@ -194,14 +194,14 @@ public class CardEquipCtrl:MonoBehaviour
             if (_existItem.Count > i)
             {
                 _existItem[i].RefreshUi(equipTemp, i + 1);
-                _existItmDic[equipTemp.peid] = _existItem[i];
+                _existItemDic[equipTemp.peid] = _existItem[i];
             }
             else
             {
                 CardEquipItemCtrl tempCtrl = CardEquipItemCtrl.Show(this,rightGridTransForm, equipTemp,_currGroup, _currCardModel, 
                     _addDepth, i+1);
 
-                _existItmDic[equipTemp.peid] = tempCtrl;
+                _existItemDic[equipTemp.peid] = tempCtrl;
                 _existItem.Add(tempCtrl);
             }
         }
@@ -218,7 +218,7 @@ public class CardEquipCtrl:MonoBehaviour
     /// Builds exactly kMaxEquipCount slots; the group's equip array must be at least that long or
     /// indexing fails.
     /// </summary>
-    void showEuipforCurCm()//左边
+    void showEquipForCurCm()//左边
     {
         _existCtrlDic = new Dictionary<int, CardEquipLoadItemCtrl>();
         _existCtrlList = new List<CardEquipLoadItemCtrl>();
@@ -230,10 +230,10 @@ public class CardEquipCtrl:MonoBehaviour
         if (curEquipArray == null)
         {
             // No group or no equips yet: every slot gets a null equip and shows as empty.
-            curEquipArray = new EquipModel[_maxUseCountForAOnecard];
+            curEquipArray = new EquipModel[_maxUseCountForOneCard];
         }
         //左边显示的个数大于4时,底部弹性提示动画
-        if (_maxUseCountForAOnecard > 4)
+        if (_maxUseCountForOneCard > 4)
         {
             dragPanelLeft.enabled = true;
         }
@@ -242,7 +242,7 @@ public class CardEquipCtrl:MonoBehaviour
             dragPanelLeft.enabled = false;
         }
         Transform leftGridTransForm = leftItemAnchor.transform;
-        for (int i = 0; i < _maxUseCountForAOnecard; i++)
+        for (int i = 0; i < _maxUseCountForOneCard; i++)
         {
             EquipModel equip = curEquipArray[i];
             CardEquipLoadItemCtrl tempLoadCtrl = CardEquipLoadItemCtrl.Show(this._parentCtrl,this, leftGridTransForm, _currGroup, _groupType,
@@ -324,18 +324,18 @@ public class CardEquipCtrl:MonoBehaviour
     /// </summary>
     void RefreshUIAfterDevelopEquip(EquipModel beDevelopequip,List<EquipModel> usedMaterialEquips)
     {
-        if (_existItmDic != null)
+        if (_existItemDic != null)
         {
-            if (_existItmDic.ContainsKey(beDevelopequip.peid))
+            if (_existItemDic.ContainsKey(beDevelopequip.peid))
             {
-                _existItmDic[beDevelopequip.peid].RefreshUi(beDevelopequip,-1);
+                _existItemDic[beDevelopequip.peid].RefreshUi(beDevelopequip,-1);
             }
             for (int i = 0; usedMaterialEquips != null && i < usedMaterialEquips.Count;i++ )
             {
                 EquipModel model = usedMaterialEquips[i];
-                if (model!=null&&_existItmDic.ContainsKey(model.peid))
+                if (model!=null&&_existItemDic.ContainsKey(model.peid))
                 {
-                    _existItmDic[model.peid].gameObject.SetActive(false);
+                    _existItemDic[model.peid].gameObject.SetActive(false);
                 }
             }
         }

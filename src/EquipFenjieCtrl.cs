@@ -48,13 +48,13 @@ public class EquipFenjieCtrl : MonoBehaviour {
 	void OnEnable(){
 
 		EquipFilterCtrl.onFilterResult += OnFilterResult;
-		EquipFilterCtrl.onBeforFilterResult += BeforeEquipFilter;
+		EquipFilterCtrl.onBeforeFilterResult += BeforeEquipFilter;
 
 	}
 
 	void OnDisable(){
 		EquipFilterCtrl.onFilterResult -= OnFilterResult;
-		EquipFilterCtrl.onBeforFilterResult -= BeforeEquipFilter;
+		EquipFilterCtrl.onBeforeFilterResult -= BeforeEquipFilter;
 	}
 
 	void Start () {		
@@ -128,7 +128,7 @@ public class EquipFenjieCtrl : MonoBehaviour {
 			}
 
 			for(int i = _topItemCtrls.Count ; i < _chooseEquips.Count ; i ++){
-				EquipItemCtrl itemCtrl = EquipItemCtrl.Show(_chooseEquips[i] , gridTr , Vector3.zero , 1 , 30 , true, false,  onSelect: new CallBackGameObject(removeFromChooseed));
+				EquipItemCtrl itemCtrl = EquipItemCtrl.Show(_chooseEquips[i] , gridTr , Vector3.zero , 1 , 30 , true, false,  onSelect: new CallBackGameObject(removeFromChosen));
 				_topItemCtrls.Add(itemCtrl);
 			}
 		}else{
@@ -252,7 +252,7 @@ public class EquipFenjieCtrl : MonoBehaviour {
 	/// </summary>
 	public void ChangeChoose(EquipModel equip){
 
-		if(!isChooseed(equip)){
+		if(!isChosen(equip)){
 			_chooseEquips.Add(equip);
 
 			setChooseNumText(_chooseEquips.Count);
@@ -300,7 +300,7 @@ public class EquipFenjieCtrl : MonoBehaviour {
 			return;
 		}
 
-        AlertManager.ShowModal(hasHighRirityEquip() ? Strings._(Strings.HasHighEquip) + " " + Strings._(Strings.SureToMelt) : Strings._(Strings.SureToMelt), () =>
+        AlertManager.ShowModal(hasHighRarityEquip() ? Strings._(Strings.HasHighEquip) + " " + Strings._(Strings.SureToMelt) : Strings._(Strings.SureToMelt), () =>
         {
             ConfirmMelt();
         });
@@ -323,7 +323,7 @@ public class EquipFenjieCtrl : MonoBehaviour {
 		});
 	}
 
-    private bool hasHighRirityEquip()
+    private bool hasHighRarityEquip()
     {
         for (int i = 0; i < _chooseEquips.Count; i++)
         {
@@ -399,7 +399,7 @@ public class EquipFenjieCtrl : MonoBehaviour {
 	/// This is the reverse of ChangeChoose. The item goes to the front of the bottom list and its
 	/// yield is subtracted from the totals.
 	/// </summary>
-	void removeFromChooseed(GameObject go){
+	void removeFromChosen(GameObject go){
 		EquipItemCtrl equipCtrl = go.GetComponent<EquipItemCtrl>();
 		EquipModel equip = equipCtrl.getCurEquip();
 		_chooseEquips.Remove(equip);
@@ -437,7 +437,7 @@ public class EquipFenjieCtrl : MonoBehaviour {
 		for(int i = 0 ; i < _chooseEquips.Count ; i ++){
 
 			EquipModel equip = _chooseEquips[i];
-			EquipSystem.GetInstance().RemoveOwnEquipByPCId(equip.peid);
+			EquipSystem.GetInstance().RemoveOwnEquipByPeid(equip.peid);
 			_myEquips.Remove(equip);
 			_topItemCtrls[i].gameObject.SetActive(false);
 			if(checkDic.ContainsKey(equip.peid)){
@@ -503,9 +503,9 @@ public class EquipFenjieCtrl : MonoBehaviour {
 
 	void changeResource(EquipModel equip , bool isAdd){
 		if(isAdd){
-			addResoureceForOne(equip);
+			addResourceForOne(equip);
 		}else{
-			deleteResoureForOne(equip);
+			deleteResourceForOne(equip);
 		}
 	}
 
@@ -587,7 +587,7 @@ public class EquipFenjieCtrl : MonoBehaviour {
 		return newList;
 	}
 
-	bool isChooseed(EquipModel equip){
+	bool isChosen(EquipModel equip){
 		if(_chooseEquips.Contains(equip))
 			return true;
 		return false;
@@ -598,10 +598,10 @@ public class EquipFenjieCtrl : MonoBehaviour {
 	/// Subtracts this item's yield, merged as the totals are, from each matching total. Totals
 	/// that reach exactly 0 are dropped, while negative totals remain.
 	/// </summary>
-	void deleteResoureForOne(EquipModel equip){
+	void deleteResourceForOne(EquipModel equip){
 
 
-		List<AwardData> meltAwards = mergerSameAward(getMeltResource(equip));
+		List<AwardData> meltAwards = mergeSameAward(getMeltResource(equip));
 
 		for(int i = 0 ; i < _awardResources.Count ; i ++){
 			for(int j = 0 ; j < meltAwards.Count ; j ++){
@@ -627,14 +627,14 @@ public class EquipFenjieCtrl : MonoBehaviour {
 	/// The new awards are appended and then merged. The merge adds counts into the first AwardData
 	/// seen for each key, so existing total objects are changed in place.
 	/// </summary>
-	void addResoureceForOne(EquipModel equip){
+	void addResourceForOne(EquipModel equip){
 		List<AwardData> awards = getMeltResource(equip);
 
 
 
 		_awardResources.AddRange(awards);
 
-		_awardResources = mergerSameAward(_awardResources);
+		_awardResources = mergeSameAward(_awardResources);
 	}
 
 	/// <summary>
@@ -642,7 +642,7 @@ public class EquipFenjieCtrl : MonoBehaviour {
 	/// Tongqian 100 plus Tongqian 50 becomes one entry of 150. Non-material entries come first in
 	/// the result, followed by materials.
 	/// </summary>
-	List<AwardData> mergerSameAward(List<AwardData> awards){
+	List<AwardData> mergeSameAward(List<AwardData> awards){
         Dictionary<AwardType, AwardData> dicOther = new Dictionary<AwardType, AwardData>();
         Dictionary<int, AwardData> dicCaiLiao = new Dictionary<int, AwardData>();
 		for(int i = 0 ; i < awards.Count ; i ++){
@@ -689,7 +689,7 @@ public class EquipFenjieCtrl : MonoBehaviour {
 			_awardResources.AddRange(getMeltResource(_chooseEquips[i]));
 		}
 
-		_awardResources = mergerSameAward(_awardResources);
+		_awardResources = mergeSameAward(_awardResources);
 
 		return _awardResources;
 	}

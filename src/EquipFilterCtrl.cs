@@ -4,12 +4,12 @@ using System.Reflection;
 using UnityEngine;
 
 /// <summary>
-/// A row of filter buttons. FilterResult takes the list from onBeforFilterResult through each
+/// A row of filter buttons. FilterResult takes the list from onBeforeFilterResult through each
 /// filter's method, named by its filterMethodName, and hands the result to onFilterResult.
 /// </summary>
 public class EquipFilterCtrl : MonoBehaviour
 {
-    public static Func<List<EquipModel>> onBeforFilterResult;
+    public static Func<List<EquipModel>> onBeforeFilterResult;
     public static Action<List<EquipModel>> onFilterResult;
 
     public UIGrid grid;
@@ -50,11 +50,11 @@ public class EquipFilterCtrl : MonoBehaviour
 
     public void FilterResult()
     {
-        if (onBeforFilterResult == null || onFilterResult == null)
+        if (onBeforeFilterResult == null || onFilterResult == null)
         {
             return;
         }
-        List<EquipModel> list = onBeforFilterResult();
+        List<EquipModel> list = onBeforeFilterResult();
         if (_datas != null)
         {
             foreach (EquipFilterData data in _datas)

@@ -82,7 +82,7 @@ public class EquipSystem
         return GetOwnEquipExceptList(used);
     }
 
-    public void RemoveOwnEquipByPCId(int peid)
+    public void RemoveOwnEquipByPeid(int peid)
     {
         _ownEquips.RemoveAll(e => e.peid == peid);
     }

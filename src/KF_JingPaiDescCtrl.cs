@@ -26,7 +26,7 @@ public class KF_JingPaiDescCtrl : MonoBehaviour
         DataHelper.GetInstance().RequestCommon(CommonReqType.RequestKuaFuJingPai, false, string.Empty, (m, s, rst) =>
         {
             AwardData cost = AwardSystem.GetAwardListByTypeIdAndNum(rst["hasCost"].ToString())[0];
-            _panel.RefeshCostAndRank(cost, rst["currRank"].ToString());
+            _panel.RefreshCostAndRank(cost, rst["currRank"].ToString());
         });
     }
 

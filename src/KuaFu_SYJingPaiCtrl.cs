@@ -93,7 +93,7 @@ public class KuaFu_SYJingPaiCtrl : MonoBehaviour
 		string currRank = jingpaiInfo["currRank"].ToString();
 		
 		// With no cost entry no cost item is created, and _costItem stays null until
-		// RefeshCostAndRank builds one.
+		// RefreshCostAndRank builds one.
 		if(cost != null)
 		{
 			// A negative amount is clamped to zero before display, so the cost never shows below
@@ -102,8 +102,8 @@ public class KuaFu_SYJingPaiCtrl : MonoBehaviour
 			{
 				cost.num = 0;
 			}
-			GameObject oj = AwardItemUICtrl.ShowCost (cost, this.costAnchor) ;
-			_costItem = oj.GetComponent <AwardItemUICtrl>();
+			GameObject go = AwardItemUICtrl.ShowCost (cost, this.costAnchor) ;
+			_costItem = go.GetComponent <AwardItemUICtrl>();
 		}
 		
 		costTitle.text = Strings._ (Strings.CostForJingPai);
@@ -125,15 +125,15 @@ public class KuaFu_SYJingPaiCtrl : MonoBehaviour
 	/// <summary>
 	/// Reuses the existing cost item when there is one; otherwise it creates one under costAnchor.
 	/// </summary>
-	public void RefeshCostAndRank(AwardData award,string rank)
+	public void RefreshCostAndRank(AwardData award,string rank)
 	{
 		if(_costItem != null)
 		{
 			_costItem.RefreshAwardItemByData(award);
 		}else
 		{
-			GameObject oj = AwardItemUICtrl.ShowCost (award, this.costAnchor) ;
-			_costItem = oj.GetComponent <AwardItemUICtrl>();
+			GameObject go = AwardItemUICtrl.ShowCost (award, this.costAnchor) ;
+			_costItem = go.GetComponent <AwardItemUICtrl>();
 		}
 		jingpaiRank.text = Strings._ (Strings.JingPairank).Replace ("#", rank);
 	}

@@ -72,11 +72,11 @@ public class KuaFu_SYMingRenTangCtrl : MonoBehaviour
 	{
 		_parentCtrl = parentCtrl;
 		Dictionary<string,object> info = rst ["common"] as Dictionary<string,object>;
-		Dictionary<string,object> mrtanglInfo = rst ["mingrentang"] as Dictionary<string,object>;
-		string title = mrtanglInfo ["title"].ToString ();
-		string desc = mrtanglInfo ["desc"] as string;
-		string playerName = mrtanglInfo ["playerName"].ToString();
-		string faceId = mrtanglInfo["faceId"].ToString();
+		Dictionary<string,object> mingrentangInfo = rst ["mingrentang"] as Dictionary<string,object>;
+		string title = mingrentangInfo ["title"].ToString ();
+		string desc = mingrentangInfo ["desc"] as string;
+		string playerName = mingrentangInfo ["playerName"].ToString();
+		string faceId = mingrentangInfo["faceId"].ToString();
 		
 		// The portrait path is built from faceId, so each face needs a matching Persons image.
 		TextureLoader.BeginLoad (peopleTxt, "Persons/king_p_"+faceId+".png");

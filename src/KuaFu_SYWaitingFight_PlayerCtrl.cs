@@ -31,14 +31,14 @@ public class KuaFu_SYWaitingFight_PlayerCtrl : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		setBtnStus ();
+		setBtnStatus ();
 	}
 
 	/// <summary>
 	/// The button stays visible only when the config value reads exactly "1". Any other value hides
 	/// it, and a missing key throws at ToString.
 	/// </summary>
-	void setBtnStus()
+	void setBtnStatus()
 	{
 		bool isShowCaiPiaoReleated = ConfigSystem.GetInstance().GetParamByKey("IsShowCaiPiaoReleated").ToString() == "1" ? true : false;
 		if(!isShowCaiPiaoReleated)

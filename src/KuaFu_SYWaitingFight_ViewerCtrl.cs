@@ -28,13 +28,13 @@ public class KuaFu_SYWaitingFight_ViewerCtrl : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		setBtnStus ();
+		setBtnStatus ();
 	}
 
 	/// <summary>
 	/// Hides the button unless the config value is exactly "1". A missing key throws at ToString.
 	/// </summary>
-	void setBtnStus()
+	void setBtnStatus()
 	{
 		bool isShowCaiPiaoReleated = ConfigSystem.GetInstance().GetParamByKey("IsShowCaiPiaoReleated").ToString() == "1" ? true : false;
 		if(!isShowCaiPiaoReleated)

@@ -19,16 +19,16 @@ public class ShowDescCtr : MonoBehaviour
     {
         GameObject clone = GameObject.Instantiate(Resources.Load("ScenePrefabs/Common/ShowDesc")) as GameObject;
 
-        Transform toFind = clone.transform;
-        toFind.parent = anchor;
+        Transform cloneTransform = clone.transform;
+        cloneTransform.parent = anchor;
         // Setting parent keeps world scale, so reset it to fit the anchor.
-        toFind.localScale = Vector3.one;
-        toFind.localPosition = pos;
+        cloneTransform.localScale = Vector3.one;
+        cloneTransform.localPosition = pos;
         Common.AddDepthOfChilds(clone, addDepth);
 
-        ShowDescCtr scc = clone.GetComponent<ShowDescCtr>();
-        scc.Init(content);
-        return scc;
+        ShowDescCtr ctrl = clone.GetComponent<ShowDescCtr>();
+        ctrl.Init(content);
+        return ctrl;
     }
 
     private void Init(string content)
