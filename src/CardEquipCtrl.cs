@@ -85,7 +85,7 @@ public class CardEquipCtrl:MonoBehaviour
 	void Update ()
     {
 	}
-    public System.Collections.IEnumerator ActiveFalseJueXingEffect()
+    public IEnumerator ActiveFalseJueXingEffect()
     {
         yield return 0;
         if (_leftLoadCardCtrl != null)
@@ -133,7 +133,6 @@ public class CardEquipCtrl:MonoBehaviour
     void initBtnFilter()
     {
         Dictionary<int, string> dicLabelTexts = new Dictionary<int, string>();
-        dicLabelTexts = new Dictionary<int, string>();
         dicLabelTexts[0] = Strings._(Strings.EquipALl);
         dicLabelTexts[1] = Strings._(Strings.EquipUsed);
         dicLabelTexts[2] = Strings._(Strings.EquipNotUsed);

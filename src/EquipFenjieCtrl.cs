@@ -160,24 +160,23 @@ public class EquipFenjieCtrl : MonoBehaviour {
 		if(_myEquipItemCtrls == null)
 			_myEquipItemCtrls = new List<EquipItemWithCheckCtrl>();
 		
-		EquipFenjieCtrl parentCtrl = gameObject.GetComponent<EquipFenjieCtrl>();
 		Transform gridTr = bottomGrid.transform;
 		// Same pooling scheme as the top grid. New rows get a running _index that is never reset
 		// across refreshes.
 		if(_myEquips.Count >= _myEquipItemCtrls.Count){
 			for(int i = 0 ; i < _myEquipItemCtrls.Count ; i ++){
-				_myEquipItemCtrls[i].InitOrRefresh(_myEquips[i] , parentCtrl , _addDepth);
+				_myEquipItemCtrls[i].InitOrRefresh(_myEquips[i] , this , _addDepth);
                 checkDic.Add(_myEquips[i].peid , _myEquipItemCtrls[i]);
 			}
 			for(int i = _myEquipItemCtrls.Count; i < _myEquips.Count ; i ++){
-				EquipItemWithCheckCtrl itemCtrl = EquipItemWithCheckCtrl.Show(parentCtrl , gridTr , _myEquips[i] , _index , 50);
+				EquipItemWithCheckCtrl itemCtrl = EquipItemWithCheckCtrl.Show(this , gridTr , _myEquips[i] , _index , 50);
 				_index ++;
 				checkDic.Add(_myEquips[i].peid , itemCtrl);
 				_myEquipItemCtrls.Add(itemCtrl);
 			}
 		}else{
 			for(int i = 0 ; i < _myEquips.Count ; i ++){
-				_myEquipItemCtrls[i].InitOrRefresh(_myEquips[i] , parentCtrl , _addDepth);
+				_myEquipItemCtrls[i].InitOrRefresh(_myEquips[i] , this , _addDepth);
 				checkDic.Add(_myEquips[i].peid , _myEquipItemCtrls[i]);
 			}
 			for(int i = _myEquips.Count; i < _myEquipItemCtrls.Count ; i ++){
@@ -238,8 +237,7 @@ public class EquipFenjieCtrl : MonoBehaviour {
 
 
 	List<EquipModel> BeforeEquipFilter(){
-		List<EquipModel> list = EquipSystem.GetInstance().getCanMeltEquips();
-		return list;
+		return EquipSystem.GetInstance().getCanMeltEquips();
 	}
 
 	void setChooseNumText(int num){
@@ -588,9 +586,7 @@ public class EquipFenjieCtrl : MonoBehaviour {
 	}
 
 	bool isChosen(EquipModel equip){
-		if(_chooseEquips.Contains(equip))
-			return true;
-		return false;
+		return _chooseEquips.Contains(equip);
 	}
 
 

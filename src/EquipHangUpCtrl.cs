@@ -69,10 +69,10 @@ public class EquipHangUpCtrl : MonoBehaviour {
 							}
 						}
 						taskCount ++;
-						Dictionary<string,object> taskData = (pair.Value as Dictionary<string,object>);
+						Dictionary<string,object> taskData = pair.Value as Dictionary<string,object>;
 						string taskTitleName = taskData["name"].ToString();
 						// Only the string "1" shows the marker; any other value means no marker.
-						bool taskRedPoint = (taskData["redpoint"].ToString() == "1") ? true : false;
+						bool taskRedPoint = taskData["redpoint"].ToString() == "1";
 						EquipHangUpTitleData data = new EquipHangUpTitleData(taskId,taskTitleName,0,taskRedPoint);
 						titleData.Add(data);
 					}

@@ -40,7 +40,7 @@ public class KuaFu_SYWaitingFight_PlayerCtrl : MonoBehaviour
 	/// </summary>
 	void setBtnStatus()
 	{
-		bool isShowCaiPiaoReleated = ConfigSystem.GetInstance().GetParamByKey("IsShowCaiPiaoReleated").ToString() == "1" ? true : false;
+		bool isShowCaiPiaoReleated = ConfigSystem.GetInstance().GetParamByKey("IsShowCaiPiaoReleated").ToString() == "1";
 		if(!isShowCaiPiaoReleated)
 		{
 			btnChaKan.SetActive(false);

@@ -36,7 +36,7 @@ public class KuaFu_SYWaitingFight_ViewerCtrl : MonoBehaviour
 	/// </summary>
 	void setBtnStatus()
 	{
-		bool isShowCaiPiaoReleated = ConfigSystem.GetInstance().GetParamByKey("IsShowCaiPiaoReleated").ToString() == "1" ? true : false;
+		bool isShowCaiPiaoReleated = ConfigSystem.GetInstance().GetParamByKey("IsShowCaiPiaoReleated").ToString() == "1";
 		if(!isShowCaiPiaoReleated)
 		{
 			btnChaKan.SetActive(false);
